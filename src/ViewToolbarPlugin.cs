@@ -124,10 +124,10 @@ namespace ViewToolbarAddins
             // unit scale.
             _m4x4.Scale(_vpCurrent.ViewMatrix4x4F.GetScale());
             _m4x4.RotZ(-45.0 * Geometry.DTOR);            
-            // The tilt is asin(tan 30°) ≈ 35.26°, the angle between a cube's space diagonal and
-            // its faces; after the -45° turn about Z, this makes the X, Y and Z axes foreshorten
+            // The tilt is acos(tan 30°) ≈ 54.74°, the angle between a cube's space diagonal and
+            // the Z axis; after the -45° turn about Z, this makes the X, Y and Z axes foreshorten
             // equally.
-            _m4x4.RotX(-System.Math.Asin(System.Math.Tan(30.0 * Geometry.DTOR)));
+            _m4x4.RotX(-System.Math.Acos(System.Math.Tan(30.0 * Geometry.DTOR)));
             // Elements 12, 13 and 14 hold the translation part of the old matrix; reapplying them
             // last keeps the pan position while the rotation is replaced.
             _m4x4.Translate(_vpCurrent.ViewMatrix4x4F.m[12], _vpCurrent.ViewMatrix4x4F.m[13], _vpCurrent.ViewMatrix4x4F.m[14]);
