@@ -218,7 +218,7 @@ namespace ViewToolbarAddins
             // The half turn about Z comes before the -90° tilt about X, so the model is turned to
             // face the other way before the tilt to a side-on view.
             _m4x4.RotZ(Geometry.PI);
-            _m4x4.RotX(-(Geometry.PI / 2.0));            
+            _m4x4.RotX(-Geometry.HALFPI);            
             _m4x4.Translate(_vpCurrent.ViewMatrix4x4F.m[12], _vpCurrent.ViewMatrix4x4F.m[13], _vpCurrent.ViewMatrix4x4F.m[14]);
             _vpCurrent.ViewMatrix4x4F = _m4x4;
 
@@ -260,7 +260,7 @@ namespace ViewToolbarAddins
             // The quarter turn about Z comes before the -90° tilt, so the side-on view looks along
             // the X axis.
             _m4x4.RotZ(Geometry.HALFPI);
-            _m4x4.RotX(-(Geometry.PI / 2.0));
+            _m4x4.RotX(-Geometry.HALFPI);
             _m4x4.Translate(_vpCurrent.ViewMatrix4x4F.m[12], _vpCurrent.ViewMatrix4x4F.m[13], _vpCurrent.ViewMatrix4x4F.m[14]);
             _vpCurrent.ViewMatrix4x4F = _m4x4;
 
