@@ -96,7 +96,7 @@ namespace ViewToolbarAddins
                           
                             //Default View
                             ToolStripItem _DefBtn = _viewIconHolder2.Items.Add("");
-                            _DefBtn.Click += new EventHandler(ViewRecet_Click);
+                            _DefBtn.Click += new EventHandler(ViewReset_Click);
                             _DefBtn.Image = global::ViewToolbarAddins.Properties.Resources.Retorno;
                             _DefBtn.ToolTipText = CamBam.Util.TextTranslation.Translate("Fit screen view");
 
@@ -162,7 +162,7 @@ namespace ViewToolbarAddins
         /// It rotates the current active view to a XY view position, and then zoom it to fit its
         /// drawings to the window
         /// </summary>
-        private static void ViewRecet_Click(object sender, System.EventArgs e)
+        private static void ViewReset_Click(object sender, System.EventArgs e)
         {
             if (CamBamUI.MainUI.ActiveView == null) return;
             
