@@ -30,22 +30,22 @@ namespace ViewToolbarAddins
 
             // Only the first ToolStripContainer among the form's direct child controls is
             // searched; the outer break stops after it whether or not a ViewToolStrip was found.
-            foreach (Control _col1 in _projectForm.Controls)
+            foreach (Control _control in _projectForm.Controls)
             {
-                if (_col1 is ToolStripContainer)
+                if (_control is ToolStripContainer)
                 {
-                    ToolStripContainer _topPanel = (ToolStripContainer)_col1;
+                    ToolStripContainer _toolStripContainer = (ToolStripContainer)_control;
 
-                    foreach (Control _viewIconHolder in _topPanel.TopToolStripPanel.Controls)
+                    foreach (Control _viewIconHolder in _toolStripContainer.TopToolStripPanel.Controls)
                     {
                         // Only the first ViewToolStrip gets the buttons; the inner break keeps a
                         // second matching strip from receiving a duplicate set.
                         if (_viewIconHolder is ViewToolStrip)
                         {
-                            ViewToolStrip _viewIconHolder2 = _viewIconHolder as ViewToolStrip;
+                            ViewToolStrip _viewToolStrip = _viewIconHolder as ViewToolStrip;
 
                             //ISO View                            
-                            ToolStripItem _ISOBtn = _viewIconHolder2.Items.Add("ISO");
+                            ToolStripItem _ISOBtn = _viewToolStrip.Items.Add("ISO");
                             // This button has a text label and no image, unlike the others below.
                             _ISOBtn.Click += new EventHandler(ViewISO_Click);
                             // Tooltips pass through the application's text translation so they
@@ -53,49 +53,49 @@ namespace ViewToolbarAddins
                             _ISOBtn.ToolTipText = CamBam.Util.TextTranslation.Translate("ISO View");
                           
                             //Orto View
-                            ToolStripItem _OrtoBtn = _viewIconHolder2.Items.Add("");
+                            ToolStripItem _OrtoBtn = _viewToolStrip.Items.Add("");
                             _OrtoBtn.Click += new EventHandler(Orthogonal_Click);
                             _OrtoBtn.Image = global::ViewToolbarAddins.Properties.Resources.Ortogonal;
                             _OrtoBtn.ToolTipText = CamBam.Util.TextTranslation.Translate("Orthogonal View");
 
                             //Top View
-                            ToolStripItem _TopBtn = _viewIconHolder2.Items.Add("");
+                            ToolStripItem _TopBtn = _viewToolStrip.Items.Add("");
                             _TopBtn.Click += new EventHandler(TopView_Click);
                             _TopBtn.Image = global::ViewToolbarAddins.Properties.Resources.orientation_top;
                             _TopBtn.ToolTipText = CamBam.Util.TextTranslation.Translate("Top View");
 
                             //Bottom View
-                            ToolStripItem _BottomBtn = _viewIconHolder2.Items.Add("");
+                            ToolStripItem _BottomBtn = _viewToolStrip.Items.Add("");
                             _BottomBtn.Click += new EventHandler(BottomView_Click);
                             _BottomBtn.Image = global::ViewToolbarAddins.Properties.Resources.orientation_bottom;
                             _BottomBtn.ToolTipText = CamBam.Util.TextTranslation.Translate("Bottom View");
 
                             //Back View
-                            ToolStripItem _BackBtn = _viewIconHolder2.Items.Add("");
+                            ToolStripItem _BackBtn = _viewToolStrip.Items.Add("");
                             _BackBtn.Click += new EventHandler(BackView_Click);
                             _BackBtn.Image = global::ViewToolbarAddins.Properties.Resources.orientation_back;
                             _BackBtn.ToolTipText = CamBam.Util.TextTranslation.Translate("Back View");
 
                             //Front View
-                            ToolStripItem _FrontBtn = _viewIconHolder2.Items.Add("");
+                            ToolStripItem _FrontBtn = _viewToolStrip.Items.Add("");
                             _FrontBtn.Click += new EventHandler(FrontView_Click);
                             _FrontBtn.Image = global::ViewToolbarAddins.Properties.Resources.orientation_fron;
                             _FrontBtn.ToolTipText = CamBam.Util.TextTranslation.Translate("Front View");
 
                             //Right View
-                            ToolStripItem _RightBtn = _viewIconHolder2.Items.Add("");
+                            ToolStripItem _RightBtn = _viewToolStrip.Items.Add("");
                             _RightBtn.Click += new EventHandler(RightView_Click);
                             _RightBtn.Image = global::ViewToolbarAddins.Properties.Resources.orientation_right;
                             _RightBtn.ToolTipText = CamBam.Util.TextTranslation.Translate("Right View");
 
                             //Left View
-                            ToolStripItem _LeftBtn = _viewIconHolder2.Items.Add("");
+                            ToolStripItem _LeftBtn = _viewToolStrip.Items.Add("");
                             _LeftBtn.Click += new EventHandler(LeftView_Click);
                             _LeftBtn.Image = global::ViewToolbarAddins.Properties.Resources.orientation_left;
                             _LeftBtn.ToolTipText = CamBam.Util.TextTranslation.Translate("Left View");
                           
                             //Default View
-                            ToolStripItem _DefBtn = _viewIconHolder2.Items.Add("");
+                            ToolStripItem _DefBtn = _viewToolStrip.Items.Add("");
                             _DefBtn.Click += new EventHandler(ViewReset_Click);
                             _DefBtn.Image = global::ViewToolbarAddins.Properties.Resources.Retorno;
                             _DefBtn.ToolTipText = CamBam.Util.TextTranslation.Translate("Fit screen view");
