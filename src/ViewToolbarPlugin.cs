@@ -5,7 +5,6 @@ using CamBam.CAD;
 using CamBam.UI;
 using CamBam.Geom;
 using CamBam.Util;
-using System.Xml.Serialization;
 
 namespace ViewToolbarAddins
 {
